@@ -160,7 +160,7 @@ namespace Signature_Explorer
 
 		private bool bDBModified = false;
 		private ArrayList CollisionGroups = null;
-		private WaitForm waitform = null;
+		private WaitForm waitform = new WaitForm();
 		private ArrayList ExtendedItems = new ArrayList();
 		private string ExtendedDBName = "";
 		private ArrayList RetPEList = new ArrayList();
@@ -241,7 +241,7 @@ namespace Signature_Explorer
 			int start;
 			for (start=fullName.Length-1;start >=0;start--)
 			{
-				if (fullName[start]=='\\')
+				if (fullName[start]=='\\' || fullName[start]=='/')
 				{
 					start++;
 					break;
@@ -895,6 +895,9 @@ namespace Signature_Explorer
 			this.GetChildNode(Node, "ENTRYPOINT").InnerText = ep;
 			this.GetChildNode(Node, "ENTIREPE").InnerText = pe;
 			this.lbEntries.Items[i].Text = this.tbName.Text;
+			// A new name can move the row, so the nodes and the rows are sorted again together.
+			this.SortedNodes.Sort(this.xml_sorter);
+			this.lbEntries.Sort();
 		}
 
 		private void btnDeleteSignature_Click(object sender, System.EventArgs e)

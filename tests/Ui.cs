@@ -1,0 +1,67 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Signature_Explorer;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace SecurityTests
+{
+	/// <summary>
+	/// Reaches the form's private handlers and fields, and makes forms whose settings go to a
+	/// registry folder of the test run's own.
+	/// </summary>
+	internal static class Ui
+	{
+		private const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+		static Ui()
+		{
+			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
+		}
+
+		public static SignatureExplorerForm NewForm()
+		{
+			// Finalizers of earlier forms' drawing objects run now, not while this one paints.
+			GC.Collect();
+			GC.WaitForPendingFinalizers();
+			SignatureExplorerForm form = new SignatureExplorerForm();
+			form.Show();
+			// Mono's lists sort and select only once they have a handle. The form is hidden
+			// then, so that nothing paints while a worker thread changes the controls.
+			CreateHandles(form);
+			form.Hide();
+			return form;
+		}
+
+		private static void CreateHandles(Control control)
+		{
+			IntPtr handle = control.Handle;
+			foreach (Control child in control.Controls)
+				CreateHandles(child);
+		}
+
+		public static object Call(object o, string name, params object[] args)
+		{
+			return o.GetType().GetMethods(All).First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
+		}
+
+		public static void Click(object o, string handler)
+		{
+			Call(o, handler, null, EventArgs.Empty);
+		}
+
+		public static T Get<T>(object o, string name)
+		{
+			return (T)o.GetType().GetField(name, All).GetValue(o);
+		}
+
+		public static void Set(object o, string name, object value)
+		{
+			o.GetType().GetField(name, All).SetValue(o, value);
+		}
+	}
+}
