@@ -160,6 +160,8 @@ namespace Signature_Explorer
 
 		private bool bDBModified = false;
 		private ArrayList CollisionGroups = null;
+		// Never null, so a worker that ends before its launcher assigns the new wait form closes
+		// the previous one instead of throwing.
 		private WaitForm waitform = new WaitForm();
 		private ArrayList ExtendedItems = new ArrayList();
 		private string ExtendedDBName = "";
