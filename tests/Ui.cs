@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -11,17 +10,11 @@ using Xunit;
 namespace SecurityTests
 {
 	/// <summary>
-	/// Reaches the form's private handlers and fields, and makes forms whose settings go to a
-	/// registry folder of the test run's own.
+	/// Reaches the form's private handlers and fields, and makes forms ready for them.
 	/// </summary>
 	internal static class Ui
 	{
 		private const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
-
-		static Ui()
-		{
-			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
-		}
 
 		public static SignatureExplorerForm NewForm()
 		{
