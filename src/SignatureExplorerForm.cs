@@ -160,9 +160,7 @@ namespace Signature_Explorer
 
 		private bool bDBModified = false;
 		private ArrayList CollisionGroups = null;
-		// Never null, so a worker that ends before its launcher assigns the new wait form closes
-		// the previous one instead of throwing.
-		private WaitForm waitform = new WaitForm();
+		private WaitForm waitform = null;
 		private ArrayList ExtendedItems = new ArrayList();
 		private string ExtendedDBName = "";
 		private ArrayList RetPEList = new ArrayList();
@@ -401,16 +399,37 @@ namespace Signature_Explorer
 		}
 
 
+		/// <summary>
+		/// Closes the wait form and enables the form again. A worker calls it, as it makes every
+		/// change to a control, through Invoke, on the thread that owns the controls.
+		/// </summary>
+		private void EndWait()
+		{
+			this.waitform.Close();
+			this.Enabled = true;
+		}
+
 		private void OpenDatabaseThread()
 		{
 
-			this.ClearDatabase();
+			this.Invoke(new MethodInvoker(this.ClearDatabase));
 			this.CurDBName = this.cbDatabase.Text;
 			this.dbxml = new XmlDocument();
 			// With no resolver, loading does not fetch external resources the file refers to.
 			this.dbxml.XmlResolver = null;
 			string path = this.GetDatabasePath()+this.cbDatabase.Text+".xml";
-			this.dbxml.Load(path);
+			try
+			{
+				this.dbxml.Load(path);
+			}
+			catch (XmlException)
+			{
+				// No document is kept, so nothing can be saved over the file.
+				this.dbxml = null;
+				this.Invoke(new MethodInvoker(this.EndWait));
+				this.Invoke(new MethodInvoker(delegate { MessageBox.Show("Couldn't open this database", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning); }));
+				return;
+			}
 			// Handlers are attached only after Load, so reading the file does not mark the
 			// database modified. Any later node change, insert or removal does.
 			this.dbxml.NodeChanged +=
@@ -420,13 +439,13 @@ namespace Signature_Explorer
 			this.dbxml.NodeRemoved +=
 				new XmlNodeChangedEventHandler(this.DatabaseChangedEvent);
 			XmlNodeList nl_entries = this.dbxml.GetElementsByTagName("NAME");
-			this.SetSignatureNumber(nl_entries.Count);
+			this.Invoke(new Action<int>(this.SetSignatureNumber), nl_entries.Count);
 			this.lv_sorter.ResetCounter();
 			this.xml_sorter.ResetCounter();
 			// The sorter is set before AddRange so rows are ordered as they are added, while the
 			// nodes are ordered separately by xml_sorter. The row-to-node pairing depends on both
 			// orders agreeing.
-			this.lbEntries.ListViewItemSorter = this.lv_sorter;
+			this.Invoke(new MethodInvoker(delegate { this.lbEntries.ListViewItemSorter = this.lv_sorter; }));
 			ListViewItem[] lvis = new ListViewItem[nl_entries.Count];
 			XmlNode[]	xmlns = new XmlNode[nl_entries.Count];
 			int k=0;
@@ -439,9 +458,8 @@ namespace Signature_Explorer
 			}
 			Array.Sort(xmlns, this.xml_sorter);
 			this.SortedNodes.AddRange(xmlns);
-			this.lbEntries.Items.AddRange(lvis);
-			this.waitform.Close();
-			this.Enabled = true;
+			this.Invoke(new MethodInvoker(delegate { this.lbEntries.Items.AddRange(lvis); }));
+			this.Invoke(new MethodInvoker(this.EndWait));
 		}
 
 
@@ -454,10 +472,10 @@ namespace Signature_Explorer
 			this.Enabled = false;
 			ThreadStart start = new ThreadStart(this.OpenDatabaseThread);
 			Thread thread = new Thread(start);
-			thread.Start();
 			this.waitform = new WaitForm();
 			this.waitform.Owner = this;
 			this.waitform.thread = thread;
+			thread.Start();
 			this.waitform.ShowDialog();
 		}
 
@@ -1090,8 +1108,8 @@ namespace Signature_Explorer
 		private void CheckCollisionsThread()
 		{
 			XmlNodeList nl_entries = this.dbxml.GetElementsByTagName("ENTRY");
-			this.lvGroups.Items.Clear();
-			this.lvCollisions.Items.Clear();
+			this.Invoke(new MethodInvoker(this.lvGroups.Items.Clear));
+			this.Invoke(new MethodInvoker(this.lvCollisions.Items.Clear));
 			this.CollisionGroups = new ArrayList();
 			// Options are read once, so the whole run uses one setting.
 			bool exact_match = this.cbExactMatch.Checked;
@@ -1132,10 +1150,9 @@ namespace Signature_Explorer
 			}
 			for (int i=0;i<this.CollisionGroups.Count;i++)
 			{
-				this.lvGroups.Items.Add("Collision Group "+(i+1).ToString());
+				this.Invoke(new MethodInvoker(delegate { this.lvGroups.Items.Add("Collision Group "+(i+1).ToString()); }));
 			}
-			this.waitform.Close();
-			this.Enabled = true;
+			this.Invoke(new MethodInvoker(this.EndWait));
 		}
 
 		private void btnCheckCollisions_Click(object sender, System.EventArgs e)
@@ -1149,10 +1166,10 @@ namespace Signature_Explorer
 			this.Enabled = false;
 			ThreadStart start = new ThreadStart(this.CheckCollisionsThread);
 			Thread thread = new Thread(start);
-			thread.Start();
 			this.waitform = new WaitForm();
 			this.waitform.thread = thread;
 			this.waitform.Owner = this;
+			thread.Start();
 			this.waitform.ShowDialog();
 		}
 
@@ -1292,27 +1309,36 @@ namespace Signature_Explorer
 			this.lvCollisions.Items.RemoveAt(cindex);
 			gnodes.RemoveAt(cindex);
 			XmlNodeList nl_sigs = this.dbxml.GetElementsByTagName("SIGNATURES");
-			nl_sigs.Item(0).RemoveChild(node);
+			// An entry in two groups may already be gone from the document.
+			if (node.ParentNode != null)
+				nl_sigs.Item(0).RemoveChild(node);
 		}
 
 		private void OpenDBExtension(string DBName)
 		{
 			this.ExtendedItems = new ArrayList();
-			this.lvExtend.Items.Clear();
+			this.Invoke(new MethodInvoker(this.lvExtend.Items.Clear));
 			if (!System.IO.File.Exists(DBName))
 			{
-				this.waitform.Close();
-				this.Enabled = true;
+				this.Invoke(new MethodInvoker(this.EndWait));
 				return;
 			}
 			XmlDocument ext_xml = new XmlDocument();
 			ext_xml.XmlResolver = null;
-			ext_xml.Load(DBName);
+			try
+			{
+				ext_xml.Load(DBName);
+			}
+			catch (XmlException)
+			{
+				this.Invoke(new MethodInvoker(this.EndWait));
+				this.Invoke(new MethodInvoker(delegate { MessageBox.Show("Couldn't retrieve updates for this database", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning); }));
+				return;
+			}
 			XmlNodeList nl_entries = ext_xml.GetElementsByTagName("ENTRY");
 			if (nl_entries == null || nl_entries.Count == 0)
 			{
-				this.waitform.Close();
-				this.Enabled = true;
+				this.Invoke(new MethodInvoker(this.EndWait));
 				ext_xml = null;
 				return;
 			}
@@ -1347,7 +1373,7 @@ namespace Signature_Explorer
 				}
 				// lvExtend sorts ascending, so the row's Index after Add gives where the node must
 				// go in ExtendedItems to keep both in step.
-				int index = this.lvExtend.Items.Add(entname).Index;
+				int index = (int)this.Invoke(new Func<int>(delegate { return this.lvExtend.Items.Add(entname).Index; }));
 				this.ExtendedItems.Insert(index, nl_entries.Item(i));
 			}
 		}
@@ -1365,9 +1391,9 @@ namespace Signature_Explorer
 			}
 			catch (Exception)
 			{
-				this.waitform.Close();
-				this.Enabled = true;
-				MessageBox.Show("Couldn't retrieve updates for this database", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				System.IO.File.Delete(tmpfile);
+				this.Invoke(new MethodInvoker(this.EndWait));
+				this.Invoke(new MethodInvoker(delegate { MessageBox.Show("Couldn't retrieve updates for this database", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning); }));
 				return;
 			}
 			// GetTempFileName already creates an empty file, so a file that exists but has zero
@@ -1377,25 +1403,23 @@ namespace Signature_Explorer
 				System.IO.FileInfo fi = new System.IO.FileInfo(tmpfile);
 				if (fi.Length == 0)
 				{
-					this.waitform.Close();
-					this.Enabled = true;
-					MessageBox.Show("Couldn't retrieve updates for this database", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					System.IO.File.Delete(tmpfile);
+					this.Invoke(new MethodInvoker(this.EndWait));
+					this.Invoke(new MethodInvoker(delegate { MessageBox.Show("Couldn't retrieve updates for this database", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning); }));
 					return;
 				}
 			}
 			else
 			{
-				this.waitform.Close();
-				this.Enabled = true;
-				MessageBox.Show("Couldn't retrieve updates for this database", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				this.Invoke(new MethodInvoker(this.EndWait));
+				this.Invoke(new MethodInvoker(delegate { MessageBox.Show("Couldn't retrieve updates for this database", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning); }));
 				return;
 			}
 			//open the file
 			this.OpenDBExtension(tmpfile);
 			//delete temp file
 			System.IO.File.Delete(tmpfile);
-			this.waitform.Close();
-			this.Enabled = true;
+			this.Invoke(new MethodInvoker(this.EndWait));
 		}
 
 		private void btnExDefaultURL_Click(object sender, System.EventArgs e)
@@ -1413,10 +1437,10 @@ namespace Signature_Explorer
 				return;
 			}
 			CompareInfo myComp = CultureInfo.InvariantCulture.CompareInfo;
-			if(!myComp.IsPrefix(this.tbExURL.Text, "http://"))
+			if(!myComp.IsPrefix(this.tbExURL.Text, "http://") && !myComp.IsPrefix(this.tbExURL.Text, "https://"))
 				this.tbExURL.Text = "http://"+this.tbExURL.Text;
-			string url_expr = @"(([a-zA-Z][0-9a-zA-Z+\-\.]*:)?/{0,2}[0-9a-zA-Z;/?:@&=+$\.\-_!~*'()%]+)?" +
-				@"(#[0-9a-zA-Z;/?:@&=+$\.\-_!~*'()%]+)?";
+			string url_expr = @"^(([a-zA-Z][0-9a-zA-Z+\-\.]*:)?/{0,2}[0-9a-zA-Z;/?:@&=+$\.\-_!~*'()%]+)?" +
+				@"(#[0-9a-zA-Z;/?:@&=+$\.\-_!~*'()%]+)?$";
 			Regex ur = new Regex(url_expr);
 			if(!ur.IsMatch(this.tbExURL.Text))
 			{
@@ -1433,18 +1457,17 @@ namespace Signature_Explorer
 			this.Enabled = false;
 			ThreadStart start = new ThreadStart(this.GetSignOnline);
 			Thread thread = new Thread(start);
-			thread.Start();
 			this.waitform = new WaitForm();
 			this.waitform.Owner = this;
 			this.waitform.thread = thread;
+			thread.Start();
 			this.waitform.ShowDialog();
 		}
 
 		private void GetSignFromFile()
 		{
 			this.OpenDBExtension(this.ExtendedDBName);
-			this.waitform.Close();
-			this.Enabled = true;
+			this.Invoke(new MethodInvoker(this.EndWait));
 		}
 
 
@@ -1464,10 +1487,10 @@ namespace Signature_Explorer
 			this.Enabled = false;
 			ThreadStart start = new ThreadStart(this.GetSignFromFile);
 			Thread thread = new Thread(start);
-			thread.Start();
 			this.waitform = new WaitForm();
 			this.waitform.Owner = this;
 			this.waitform.thread = thread;
+			thread.Start();
 			this.waitform.ShowDialog();
 		}
 
@@ -1500,16 +1523,15 @@ namespace Signature_Explorer
 				// count shows only listed rows.
 				if (this.tbFilter.Text == "" || cName.InnerText.ToLower().IndexOf(this.tbFilter.Text.ToLower()) != -1)
 				{
-					int index = this.lbEntries.Items.Add(cName.InnerText).Index;
+					int index = (int)this.Invoke(new Func<int>(delegate { return this.lbEntries.Items.Add(cName.InnerText).Index; }));
 					this.SortedNodes.Insert(index, nEntry);
 				}
 			}
-			this.SetSignatureNumber(this.lbEntries.Items.Count);
-			this.ClearExtendSignatureInfo();
-			this.lvExtend.Items.Clear();
+			this.Invoke(new MethodInvoker(delegate { this.SetSignatureNumber(this.lbEntries.Items.Count); }));
+			this.Invoke(new MethodInvoker(this.ClearExtendSignatureInfo));
+			this.Invoke(new MethodInvoker(this.lvExtend.Items.Clear));
 			this.ExtendedItems.Clear();
-			this.waitform.Close();
-			this.Enabled = true;
+			this.Invoke(new MethodInvoker(this.EndWait));
 		}
 
 		private void btnExtendDatabase_Click(object sender, System.EventArgs e)
@@ -1519,10 +1541,10 @@ namespace Signature_Explorer
 			this.Enabled = false;
 			ThreadStart start = new ThreadStart(this.ExtendDBThread);
 			Thread thread = new Thread(start);
-			thread.Start();
 			this.waitform = new WaitForm();
 			this.waitform.Owner = this;
 			this.waitform.thread = thread;
+			thread.Start();
 			this.waitform.ShowDialog();
 		}
 
@@ -1666,15 +1688,16 @@ namespace Signature_Explorer
 			{
 				return;
 			}
-			// The length check is off here, so an RVA with any number of digits is allowed.
-			if (this.tbRetStartRVA.Text == "" || this.ValidHexString(this.tbRetStartRVA.Text, false) == false)
+			// The length check is off here, so an RVA with any number of digits passes it, and then
+			// must still read as a 32-bit hex number.
+			uint newss;
+			if (this.tbRetStartRVA.Text == "" || this.ValidHexString(this.tbRetStartRVA.Text, false) == false || UInt32.TryParse(this.tbRetStartRVA.Text, NumberStyles.HexNumber, null, out newss) == false)
 			{
 				MessageBox.Show("Insert a valid start RVA.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return;
 			}
 			int index = this.lvSignRetr.SelectedItems[0].Index;
 			RetPEFile _pefile = (RetPEFile)this.RetPEList[index];
-			uint newss = Convert.ToUInt32(this.tbRetStartRVA.Text, 16);
 			uint offset = _pefile.PE.RvaToOffset(newss);
 			// A nonzero file offset is taken to mean the RVA lies in the image. RVA 0 is accepted
 			// as is.
@@ -1692,12 +1715,12 @@ namespace Signature_Explorer
 
 		private void btnRetRetSignature_Click(object sender, System.EventArgs e)
 		{
-			if (this.tbRetSignLen.Text == "" || Convert.ToInt32(this.tbRetSignLen.Text, 10) == 0)
+			int SigLen;
+			if (this.tbRetSignLen.Text == "" || Int32.TryParse(this.tbRetSignLen.Text, out SigLen) == false || SigLen == 0)
 			{
 				MessageBox.Show("Insert a valid signature length.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return;
 			}
-			int SigLen = Convert.ToInt32(this.tbRetSignLen.Text, 10);
 			// Lengths run from 1 to 200 bytes. A larger value is reset to 200 and the user must
 			// click again.
 			if (SigLen > 200)

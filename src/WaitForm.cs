@@ -6,8 +6,8 @@ namespace Signature_Explorer
 {
 	/// <summary>
 	/// The modal "Please wait" form shown while a worker thread runs. The worker closes it when
-	/// done, and it also closes itself once its thread has ended, so a worker that finished
-	/// before the form was assigned or shown does not leave it up.
+	/// done, and it also closes itself once its thread has ended, so a worker that ends without
+	/// closing it does not leave it up.
 	/// </summary>
 	public class WaitForm : System.Windows.Forms.Form
 	{
@@ -18,9 +18,6 @@ namespace Signature_Explorer
 		public WaitForm()
 		{
 			InitializeComponent();
-			// With its handle made here, a Close() from the worker before ShowDialog does not
-			// dispose the form.
-			this.CreateHandle();
 		}
 
 		private void WaitForm_Load(object sender, System.EventArgs e)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -22,6 +23,9 @@ namespace SecurityTests
 		private static readonly string UpdateFile = Path.Combine(Bin, "updates", "Packers.xml");
 		private readonly string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 		private readonly SignatureExplorerForm form;
+		private readonly List<Thread> changedOn = new List<Thread>();
+		private readonly List<string> messages = new List<string>();
+		private readonly System.Windows.Forms.Timer boxCloser = new System.Windows.Forms.Timer();
 
 		public FormTests()
 		{
@@ -29,10 +33,24 @@ namespace SecurityTests
 			File.Copy(Path.Combine(Bin, "Packers.xml"), this.DbFile);
 			Directory.SetCurrentDirectory(this.dir);
 			this.form = Ui.NewForm();
+			this.form.EnabledChanged += (s, e) => this.changedOn.Add(Thread.CurrentThread);
+			this.Ctl<Label>("labNSignatures").TextChanged += (s, e) => this.changedOn.Add(Thread.CurrentThread);
+			// Each message box is noted and closed.
+			this.boxCloser.Interval = 50;
+			this.boxCloser.Tick += (s, e) =>
+			{
+				foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
+				{
+					this.messages.Add(Ui.Get<string>(box, "msgbox_text"));
+					box.Close();
+				}
+			};
+			this.boxCloser.Start();
 		}
 
 		public void Dispose()
 		{
+			this.boxCloser.Dispose();
 			Ui.Set(this.form, "bDBModified", false);
 			this.form.Dispose();
 			Directory.SetCurrentDirectory(Bin);
@@ -49,21 +67,23 @@ namespace SecurityTests
 			return Ui.Get<T>(this.form, name);
 		}
 
-		private void OpenDb()
+		private void OpenDb(string name = "Packers")
 		{
 			ComboBox cb = this.Ctl<ComboBox>("cbDatabase");
-			cb.SelectedIndex = cb.Items.IndexOf("Packers");
+			cb.SelectedIndex = cb.Items.IndexOf(name);
 			this.JoinWorker();
 		}
 
 		/// <summary>
-		/// The worker closes the wait form before its last step, so a test waits for it to end.
+		/// The worker may go on once the wait form is closed, so a test waits for it to end, and
+		/// then checks that the form and its count changed on this thread alone.
 		/// </summary>
 		private void JoinWorker()
 		{
 			Thread worker = this.Ctl<WaitForm>("waitform").thread;
-			if (worker != null)
-				worker.Join();
+			while (!worker.Join(10))
+				Application.DoEvents();
+			Assert.All(this.changedOn, t => Assert.Same(Thread.CurrentThread, t));
 		}
 
 		private void Run(string launcher)
@@ -123,6 +143,13 @@ namespace SecurityTests
 			this.Run("cbDatabase_SelectedIndexChanged");
 			Assert.Equal(7, this.Names("lbEntries").Length);
 			this.AssertPaired();
+			// A file that isn't well-formed XML is reported, and no document is kept to save.
+			File.WriteAllText(Path.Combine(this.dir, "Signatures", "Broken.xml"), "<SIGNATURES><ENTRY>");
+			Ui.Click(this.form, "btnDBRefresh_Click");
+			this.OpenDb("Broken");
+			Assert.Equal(new[] { "Couldn't open this database" }, this.messages);
+			Assert.Null(this.Doc());
+			Assert.True(this.form.Enabled);
 		}
 
 		[Fact]
@@ -286,6 +313,12 @@ namespace SecurityTests
 				Assert.Equal("/Packers.xml", asked);
 				Assert.Equal(new[] { "Eta Packer 2.0", "Theta Wrapper" }, this.Names("lvExtend"));
 				Assert.Equal("Eta Packer 2.0", ((XmlNode)this.Ctl<ArrayList>("ExtendedItems")[0])["NAME"].InnerText);
+				// A secure address is kept as it is, and one that can't be reached is reported.
+				this.Ctl<TextBox>("tbExURL").Text = "https://127.0.0.1:" + port + "/updates";
+				server.Close();
+				this.Run("btnGetSignOnline_Click");
+				Assert.Equal("https://127.0.0.1:" + port + "/updates/", this.Ctl<TextBox>("tbExURL").Text);
+				Assert.Equal(new[] { "Couldn't retrieve updates for this database" }, this.messages);
 			}
 			finally
 			{
@@ -308,6 +341,12 @@ namespace SecurityTests
 			Assert.Equal(new[] { "Alpha Packer 1.0", "Eta Packer 2.0", "Theta Wrapper" }, this.Names("lvExtend"));
 			this.Select("lvExtend", 2);
 			Assert.Equal("EB 10 ?? ?? 90", this.Ctl<TextBox>("tbExEntryPoint").Text);
+			// A file that isn't well-formed XML is reported and offers nothing.
+			Ui.Set(this.form, "ExtendedDBName", this.DbFile);
+			File.WriteAllText(this.DbFile, "<SIGNATURES><ENTRY>");
+			Ui.Call(this.form, "GetSignFromFile");
+			Assert.Equal(new[] { "Couldn't retrieve updates for this database" }, this.messages);
+			Assert.Empty(this.Names("lvExtend"));
 		}
 
 		[Fact]
@@ -348,6 +387,18 @@ namespace SecurityTests
 			this.Ctl<TextBox>("tbRetStartRVA").Text = "2000";
 			Ui.Click(this.form, "btnRetSaveRVA_Click");
 			Assert.Equal("00002000", this.Ctl<ListView>("lvSignRetr").Items[0].SubItems[1].Text);
+			// A wildcard or too many digits in the RVA, and a length that isn't a number, are
+			// refused with a message and change nothing.
+			foreach (string rva in new[] { "12?4", "100000000" })
+			{
+				this.Ctl<TextBox>("tbRetStartRVA").Text = rva;
+				Ui.Click(this.form, "btnRetSaveRVA_Click");
+			}
+			Assert.Equal("00002000", this.Ctl<ListView>("lvSignRetr").Items[0].SubItems[1].Text);
+			this.Ctl<TextBox>("tbRetSignLen").Text = "4x";
+			Ui.Click(this.form, "btnRetRetSignature_Click");
+			Assert.Equal("FF 25 00 20", this.Ctl<TextBox>("tbRetSignature").Text);
+			Assert.Equal(new[] { "Insert a valid start RVA.", "Insert a valid start RVA.", "Insert a valid signature length." }, this.messages);
 		}
 
 		[Fact]
