@@ -23,10 +23,8 @@ namespace SecurityTests
 			GC.WaitForPendingFinalizers();
 			SignatureExplorerForm form = new SignatureExplorerForm();
 			form.Show();
-			// Mono's lists sort and select only once they have a handle. The form is hidden
-			// then, so that nothing paints while a worker thread changes the controls.
+			// Mono's lists sort and select only once they have a handle.
 			CreateHandles(form);
-			form.Hide();
 			return form;
 		}
 
