@@ -623,7 +623,7 @@ namespace Signature_Explorer
 			if (bCheckLen == true)
 				if (HexStr.Length == 0 || HexStr.Length%2 != 0)
 					return false;
-			bool bi = false;
+			bool bInvalid = false;
 			for (int i=0;i<HexStr.Length;i++)
 			{
 				if (
@@ -636,10 +636,10 @@ namespace Signature_Explorer
 				{
 					continue;
 				}
-				bi = true;
+				bInvalid = true;
 				break;
 			}
-			if (bi)
+			if (bInvalid)
 				return false;
 			return true;
 		}
@@ -1501,7 +1501,7 @@ namespace Signature_Explorer
 				return;
 			for (int i=0; i<this.ExtendedItems.Count;i++)
 			{
-				XmlNode lvi = (XmlNode)this.ExtendedItems[i];
+				XmlNode ext_node = (XmlNode)this.ExtendedItems[i];
 
 				// Nodes in ExtendedItems belong to the update document, so a new entry is built in
 				// dbxml and their texts are copied over rather than the nodes being appended.
@@ -1515,10 +1515,10 @@ namespace Signature_Explorer
 				XmlElement cEntirePE=this.dbxml.CreateElement("ENTIREPE");
 				nEntry.AppendChild(cEntirePE);
 				nl_sigs.Item(0).AppendChild(nEntry);
-				this.GetChildNode(nEntry, "NAME").InnerText = lvi.ChildNodes[0].InnerText;
-				this.GetChildNode(nEntry, "COMMENTS").InnerText = lvi.ChildNodes[1].InnerText;
-				this.GetChildNode(nEntry, "ENTRYPOINT").InnerText = lvi.ChildNodes[2].InnerText;
-				this.GetChildNode(nEntry, "ENTIREPE").InnerText = lvi.ChildNodes[3].InnerText;
+				this.GetChildNode(nEntry, "NAME").InnerText = ext_node.ChildNodes[0].InnerText;
+				this.GetChildNode(nEntry, "COMMENTS").InnerText = ext_node.ChildNodes[1].InnerText;
+				this.GetChildNode(nEntry, "ENTRYPOINT").InnerText = ext_node.ChildNodes[2].InnerText;
+				this.GetChildNode(nEntry, "ENTIREPE").InnerText = ext_node.ChildNodes[3].InnerText;
 				// Entries that fail the filter are added to the document but not listed, and the
 				// count shows only listed rows.
 				if (this.tbFilter.Text == "" || cName.InnerText.ToLower().IndexOf(this.tbFilter.Text.ToLower()) != -1)
@@ -1636,7 +1636,7 @@ namespace Signature_Explorer
 			}
 		}
 
-		private void RemoveFileFormRetList(int Index)
+		private void RemoveFileFromRetList(int Index)
 		{
 			this.lvSignRetr.Items.RemoveAt(Index);
 			this.RetPEList.RemoveAt(Index);
@@ -1671,7 +1671,7 @@ namespace Signature_Explorer
 			{
 				return;
 			}
-			this.RemoveFileFormRetList(this.lvSignRetr.SelectedItems[0].Index);
+			this.RemoveFileFromRetList(this.lvSignRetr.SelectedItems[0].Index);
 		}
 
 		private void btnRetClearList_Click(object sender, System.EventArgs e)
@@ -1690,21 +1690,21 @@ namespace Signature_Explorer
 			}
 			// The length check is off here, so an RVA with any number of digits passes it, and then
 			// must still read as a 32-bit hex number.
-			uint newss;
-			if (this.tbRetStartRVA.Text == "" || this.ValidHexString(this.tbRetStartRVA.Text, false) == false || UInt32.TryParse(this.tbRetStartRVA.Text, NumberStyles.HexNumber, null, out newss) == false)
+			uint new_start;
+			if (this.tbRetStartRVA.Text == "" || this.ValidHexString(this.tbRetStartRVA.Text, false) == false || UInt32.TryParse(this.tbRetStartRVA.Text, NumberStyles.HexNumber, null, out new_start) == false)
 			{
 				MessageBox.Show("Insert a valid start RVA.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return;
 			}
 			int index = this.lvSignRetr.SelectedItems[0].Index;
 			RetPEFile _pefile = (RetPEFile)this.RetPEList[index];
-			uint offset = _pefile.PE.RvaToOffset(newss);
+			uint offset = _pefile.PE.RvaToOffset(new_start);
 			// A nonzero file offset is taken to mean the RVA lies in the image. RVA 0 is accepted
 			// as is.
-			if (newss == 0 || offset != 0)
+			if (new_start == 0 || offset != 0)
 			{
-				_pefile.StartAddr = newss;
-				this.lvSignRetr.Items[index].SubItems[1].Text = newss.ToString("X8");
+				_pefile.StartAddr = new_start;
+				this.lvSignRetr.Items[index].SubItems[1].Text = new_start.ToString("X8");
 			}
 			else
 			{
