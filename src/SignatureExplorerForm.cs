@@ -969,10 +969,9 @@ namespace Signature_Explorer
         /// </summary>
         private bool IsCollision(XmlNode A, XmlNode B, int nIndex, bool bExactMatch, bool bAllowWildcards)
 		{
-			int index = nIndex;
 			if (bExactMatch)
 			{
-				if (A.ChildNodes.Item(index).InnerText == B.ChildNodes.Item(index).InnerText)
+				if (A.ChildNodes.Item(nIndex).InnerText == B.ChildNodes.Item(nIndex).InnerText)
 				{
 					return true;
 				}
@@ -981,8 +980,8 @@ namespace Signature_Explorer
 			{
 				if (!bAllowWildcards)
 				{
-					string A_sig = A.ChildNodes.Item(index).InnerText;
-					string B_sig = B.ChildNodes.Item(index).InnerText;
+					string A_sig = A.ChildNodes.Item(nIndex).InnerText;
+					string B_sig = B.ChildNodes.Item(nIndex).InnerText;
 					int len = A_sig.Length <= B_sig.Length ? A_sig.Length : B_sig.Length;
 					if (len == 0)
 					{
@@ -1000,8 +999,8 @@ namespace Signature_Explorer
 				}
 				else
 				{
-					string A_sig = A.ChildNodes.Item(index).InnerText;
-					string B_sig = B.ChildNodes.Item(index).InnerText;
+					string A_sig = A.ChildNodes.Item(nIndex).InnerText;
+					string B_sig = B.ChildNodes.Item(nIndex).InnerText;
 					int len = A_sig.Length <= B_sig.Length ? A_sig.Length : B_sig.Length;
 					if (len == 0)
 					{
@@ -1069,7 +1068,7 @@ namespace Signature_Explorer
 						int fi;
 						for (fi=0;fi<gnodes.Count;fi++)
 						{
-							if (B == (XmlNode)gnodes[fi])
+							if (B == gnodes[fi])
 							{
 								bfound = true;
 								break;
@@ -1085,7 +1084,7 @@ namespace Signature_Explorer
 						int fi;
 						for (fi=0;fi<gnodes.Count;fi++)
 						{
-							if (A == (XmlNode)gnodes[fi])
+							if (A == gnodes[fi])
 							{
 								bfound = true;
 								break;
@@ -1298,7 +1297,7 @@ namespace Signature_Explorer
 			// there, its row is removed too.
 			for (int i=0;i<this.SortedNodes.Count;i++)
 			{
-				if (node == (XmlNode)this.SortedNodes[i])
+				if (node == this.SortedNodes[i])
 				{
 					this.SortedNodes.RemoveAt(i);
 					this.lbEntries.Items.RemoveAt(i);
